@@ -1,0 +1,7 @@
+namespace Rendario.Applications.NanoMineral.ProcessingTypes
+{
+    public interface IUpdateQueue
+    {
+        void Flush();
+    }
+}
