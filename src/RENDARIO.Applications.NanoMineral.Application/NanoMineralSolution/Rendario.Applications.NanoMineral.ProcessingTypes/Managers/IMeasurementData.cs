@@ -7,7 +7,7 @@ using RENDARIO.Applications.NanoMineral.BasicTypes.ProcessedResults.Measurements
 using Nano.BasicTypes.EdsCalibration;
 using Nano.Utils.Common;
 using Nano.Utils.Common.Collections;
-using PyramidRenderer.ImagePyramid;
+using static PyramidRenderer.ImagePyramid;
 
 namespace Rendario.Applications.NanoMineral.ProcessingTypes
 {

@@ -1,6 +1,6 @@
 using System.IO;
 using PyramidRenderer;
-using PyramidRenderer.ImagePyramid;
+using static PyramidRenderer.ImagePyramid;
 using System.Drawing;
 
 namespace Rendario.Applications.NanoMineral.ProcessingTypes

@@ -7,7 +7,7 @@ namespace Rendario.Applications.NanoMineral.ProcessingTypes.Extensions
         /// <summary>
         /// convert proportion (0 - 1) to pixel colour byte (0 - 255) 
         /// </summary>
-        public static byte ConvertProportionToPixelColourByte(double d)
+        public static byte ConvertProportionToPixelColourByte(this double d)
         {
             return (d * 255).ClampAsPixelColourByte();
         }

@@ -1,0 +1,8 @@
+namespace Rendario.Applications.NanoMineral.BasicTypes
+{
+    public interface ISpectrum
+    {
+        double TotalCounts { get; }
+        double? LiveTime { get; }
+    }
+}

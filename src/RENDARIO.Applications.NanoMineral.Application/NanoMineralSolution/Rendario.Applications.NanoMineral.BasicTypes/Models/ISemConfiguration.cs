@@ -1,0 +1,6 @@
+namespace Rendario.Applications.NanoMineral.BasicTypes.Models
+{
+    public interface ISemConfiguration
+    {
+    }
+}

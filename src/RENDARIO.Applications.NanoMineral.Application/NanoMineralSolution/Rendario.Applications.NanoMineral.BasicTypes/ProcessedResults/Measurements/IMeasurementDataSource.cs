@@ -1,0 +1,6 @@
+namespace RENDARIO.Applications.NanoMineral.BasicTypes.ProcessedResults.Measurements
+{
+    public interface IMeasurementDataSource
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Rendario.Applications.NanoMineral.Database
+{
+    public interface IXRayDbContext
+    {
+    }
+}

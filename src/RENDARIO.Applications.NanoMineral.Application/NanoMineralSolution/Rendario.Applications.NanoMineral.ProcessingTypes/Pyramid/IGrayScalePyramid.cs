@@ -1,0 +1,6 @@
+namespace Rendario.Applications.NanoMineral.ProcessingTypes
+{
+    public interface IGrayScalePyramid : IPyramid<double>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Rendario.Applications.NanoMineral.Utils
+{
+    public interface IWinFormColourTheme
+    {
+    }
+}
