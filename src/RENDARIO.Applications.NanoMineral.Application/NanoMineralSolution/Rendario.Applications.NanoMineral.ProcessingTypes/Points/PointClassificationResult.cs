@@ -63,10 +63,8 @@ namespace Rendario.Applications.NanoMineral.ProcessingTypes
                     break;
                 }
 
-                var mineralVariationIdMineralConcentrations = bestMineralMatchCombination.MineralCompositionsNormalized;
-                bool result = compositionalFlattenEngine.ComputeSolidSolutionComposition(
-                    mineralVariationIdMineralConcentrations, ref mineralConcentrations, true);
-                if (result)
+                if (compositionalFlattenEngine.ComputeSolidSolutionComposition(
+                    bestMineralMatchCombination.MineralCompositionsNormalized, ref mineralConcentrations, true))
                 {
                     break;
                 }
